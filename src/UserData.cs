@@ -53,7 +53,7 @@ public class UserData : MonoBehaviour
 	public int counterDoubleWin;
 
 	[HideInInspector]
-	public float currentBet;
+	public int currentBet;
 
 	[HideInInspector]
 	public bool dataSaved;
@@ -363,7 +363,7 @@ public class UserData : MonoBehaviour
 	public virtual void LoadPrefs()
 	{
 		this.coins = PlayerPrefs.GetFloat("Coins");
-		this.currentBet = PlayerPrefs.GetFloat("CurrentBet");
+		this.currentBet = (int)PlayerPrefs.GetFloat("CurrentBet");
 		this.bonusGame = PlayerPrefs.GetInt("BonusGame");
 		this.interstitialCounter = PlayerPrefs.GetInt("InterstitialCounter");
 		this.freeBonusActive = this.GetBoolPrefs("FreeBonusActive");
