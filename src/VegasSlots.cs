@@ -352,6 +352,7 @@ public class VegasSlots : MonoBehaviour {
 		// Activates winning lines
 		if(displayWinningEffects)
 		{
+			effectsTimer += Time.deltaTime;
 			if(userData.fluxCoins != userData.coins && coinShower.enableEmission == false)
 				coinShower.enableEmission = true;
 			
@@ -777,12 +778,10 @@ public class VegasSlots : MonoBehaviour {
 			bool bar = false;
 			bool cherry = false;
 	
-			// The bonus needs three bonus icons (ID 8) or wilds (IDs 6 and 7) on a line; fewer
-			// clears it. Every line overwrites tempBonusState, so the value left after the loop
-			// comes from the last line checked.
-			tempBonusState = numOfSymbols(x,9);
-			if(tempBonusState < 3)
-				tempBonusState = 0;
+			// The bonus needs three bonus icons (ID 8) or wilds (IDs 6 and 7) on a line; any played
+			// line that has them leaves tempBonusState at 3.
+			if(numOfSymbols(x,9) == 3)
+				tempBonusState = 3;
 			// Any ID 7 on the line multiplies that line's win by 100 below, even when it also
 			// served as a wild.
 			int sevenBlue = strictNumOfSymbols(x,8);
@@ -839,10 +838,11 @@ public class VegasSlots : MonoBehaviour {
 				
 				for(int i = 0; i < 3; i++)
 				{
-					// The winning row comes from the line's firstReel setting. The value 4 points
-					// below the three visible rows, so StopReel animates nothing on a blank reel.
+					// Each reel's winning row is the line's row on that reel (lineNumbers holds row +
+					// 3 x reel). The value 4 points below the three visible rows, so StopReel
+					// animates nothing on a blank reel.
 					if(blankReel[i] == 0)
-						linesInfo.lineInfo[x].winningIconIDs[i] = (int)linesInfo.lineInfo[x].LineNumbers.firstReel;
+						linesInfo.lineInfo[x].winningIconIDs[i] = linesInfo.lineInfo[x].lineNumbers[i] - 3 * i;
 					else	
 						linesInfo.lineInfo[x].winningIconIDs[i] = 4;
 				}
@@ -967,7 +967,7 @@ public class VegasSlots : MonoBehaviour {
 							reelInfo[i].slotOrder[reelInfo[i].slotOrder.Length-1-item.winningIconIDs[i]].canAnimate = true;
 						
 						if(payoutOrder == PayoutOrder.fromRight)
-							reelInfo[numOfReels-1-i].slotOrder[reelInfo[numOfReels-1-i].slotOrder.Length-1-item.winningIconIDs[i]].canAnimate = true;
+							reelInfo[numOfReels-1-i].slotOrder[reelInfo[numOfReels-1-i].slotOrder.Length-1-item.winningIconIDs[numOfReels-1-i]].canAnimate = true;
 					}
 				}
 			}
@@ -1619,6 +1619,10 @@ public class VegasSlots : MonoBehaviour {
 						DestroyImmediate(item.slotOrder[i].sprite);
 				DestroyImmediate(item.reel);
 			}
+	}
+	
+	public virtual void Lobby () {
+		Application.LoadLevel("Lobby");
 	}
 	
 	#region Player Info Functions

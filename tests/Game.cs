@@ -37,6 +37,16 @@ public abstract class Game
 		return slots;
 	}
 
+	/// <summary>Puts these icon IDs on the line's three face slots, no reel blank.</summary>
+	protected static void Face(VegasSlots machine, int line, params int[] ids)
+	{
+		for (int i = 0; i < 3; i++)
+		{
+			Get<int[]>(machine, "faceIcons")[machine.linesInfo.lineInfo[line].lineNumbers[i]] = ids[i];
+			Get<float[]>(machine, "blankReel")[i] = 0;
+		}
+	}
+
 	/// <summary>Reads or sets a private field of the game's own classes.</summary>
 	protected static T Get<T>(object o, string field)
 	{
