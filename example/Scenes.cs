@@ -32,6 +32,7 @@ public static class Scenes
 			return false;
 		Application.LoadLevel("VegasSlots");
 		Host.Frame();
+		Host.Frame();
 		return true;
 	}
 
@@ -205,6 +206,7 @@ public static class Scenes
 		slots.boostImage = Image("boost");
 		slots.outOfMoneyImage = Image("out of money");
 		slots.doubleWinIdicator = Sprite("x2 payout", 5.5f, 4.5f, null).gameObject;
+		slots.doubleWinIdicator.SetActive(false);
 		slots.winBetButtonUpLight = Art("PayTable double up lit");
 		slots.winBetButtonUp = Art("PayTable double up");
 		slots.winBetButtonDown = Art("PayTable double up down");

@@ -18,7 +18,6 @@ public class BonusTests : Game
 		Assert.Equal("Blackjack", Host.scene);
 		Assert.Equal(495, data.coins);
 		Scenes.Back(20);
-		Host.Frame();
 		Assert.Equal("VegasSlots", Host.scene);
 		Assert.Equal(515, data.coins);
 		Host.Tap("PayTable");
@@ -35,7 +34,6 @@ public class BonusTests : Game
 			Host.Tap("PayTable");
 			Host.TakeLog();
 			Scenes.Back(0);
-			Host.Frame();
 			Assert.Equal(i == 10, Host.TakeLog().Contains("Ads: interstitial ad shown"));
 		}
 		Assert.Equal(0, data.interstitialCounter);
@@ -78,7 +76,6 @@ public class BonusTests : Game
 		Host.Wait(4.1f);
 		Assert.Equal("WheelOfFortune", Host.scene);
 		Scenes.Back(40);
-		Host.Frame();
 		Assert.Equal(540, data.coins);
 		Assert.False(data.inBonusGame);
 		Assert.Contains("CoinInfo", screen);

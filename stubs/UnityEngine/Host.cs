@@ -221,7 +221,7 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + b.GetType().Name + "." + name + " " + e.InnerException.StackTrace.Split('\n')[0]);
+				Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + b.GetType().Name + "." + name);
 			}
 			return true;
 		}
