@@ -360,15 +360,7 @@ namespace UnityEngine
 	{
 		public string[] clips = new string[0];
 
-		public string playing;
-
-		public bool Play(string animation)
-		{
-			if (this[animation] == null)
-				return false;
-			playing = animation;
-			return true;
-		}
+		public bool Play(string animation) { return this[animation] != null; }
 
 		/// <summary>Null for a clip the animation lacks.</summary>
 		public AnimationState this[string clip] { get { return clips.Contains(clip) ? new AnimationState { name = clip } : null; } }

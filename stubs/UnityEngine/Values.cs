@@ -67,12 +67,6 @@ namespace UnityEngine
 
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
 
-		public static Color red { get { return new Color(1, 0, 0); } }
-
-		public static Color green { get { return new Color(0, 1, 0); } }
-
-		public static Color blue { get { return new Color(0, 0, 1); } }
-
 		public static Color yellow { get { return new Color(1, 0.92f, 0.016f); } }
 
 		public static bool operator ==(Color p, Color q) { return p.r == q.r && p.g == q.g && p.b == q.b && p.a == q.a; }
@@ -96,8 +90,6 @@ namespace UnityEngine
 	public struct Bounds
 	{
 		public Vector3 center, extents;
-
-		public Vector3 size { get { return extents * 2; } }
 	}
 
 	public struct Ray
@@ -129,13 +121,11 @@ namespace UnityEngine
 
 	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
 
-	public enum RuntimePlatform { OSXPlayer = 1, WindowsPlayer = 2, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { Android = 11, LinuxPlayer = 13 }
 
 	public sealed class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-
-		public const int SystemSetting = -2;
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
