@@ -80,8 +80,7 @@ public class BonusTests : Game
 		Assert.False(data.inBonusGame);
 		Assert.Contains("CoinInfo", screen);
 		data.bonusGame = 5;
-		machine = slots;
-		machine.SetNextBonus();
+		slots.SetNextBonus();
 		Assert.Equal(1, data.bonusGame);
 	}
 

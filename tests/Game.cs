@@ -47,14 +47,9 @@ public abstract class Game
 		}
 	}
 
-	/// <summary>Reads or sets a private field of the game's own classes.</summary>
+	/// <summary>Reads a private field of the game's own classes.</summary>
 	protected static T Get<T>(object o, string field)
 	{
 		return (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-	}
-
-	protected static void Set(object o, string field, object value)
-	{
-		o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(o, value);
 	}
 }

@@ -140,18 +140,15 @@ namespace UnityEngine
 			{
 				var t = f.FieldType;
 				bool serializable = t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(t) && depth < 7;
-				if (f.GetValue(o) == null)
+				var value = f.GetValue(o);
+				if (value == null)
 				{
-					if (t == typeof(string))
-						f.SetValue(o, "");
-					else if (t.IsArray)
-						f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));
-					else if (serializable)
-						f.SetValue(o, Activator.CreateInstance(t, true));
+					value = t == typeof(string) ? "" : t.IsArray ? Array.CreateInstance(t.GetElementType(), 0) : serializable ? Activator.CreateInstance(t, true) : null;
+					f.SetValue(o, value);
 				}
-				if (serializable && f.GetValue(o) != null)
-					Serialize(f.GetValue(o), depth + 1);
-				else if (f.GetValue(o) is object[] items && depth < 7)
+				if (serializable && value != null)
+					Serialize(value, depth + 1);
+				else if (value is object[] items && depth < 7)
 					foreach (var item in items.Where(i => i != null && i.GetType().IsDefined(typeof(SerializableAttribute), false) && !(i is Object)))
 						Serialize(item, depth + 1);
 			}

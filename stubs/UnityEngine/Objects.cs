@@ -77,11 +77,13 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			var c = (Component)Activator.CreateInstance(type, true);
-			if (c is MonoBehaviour)
-				Host.Serialize(c, 0);
 			Attach(c);
-			if (c is MonoBehaviour b && !Host.building && !prefab)
-				Host.Load(b);
+			if (c is MonoBehaviour b)
+			{
+				Host.Serialize(b, 0);
+				if (!Host.building && !prefab)
+					Host.Load(b);
+			}
 			return c;
 		}
 
