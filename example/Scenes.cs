@@ -197,7 +197,9 @@ public static class Scenes
 				chest.sprite = Art("closed chest");
 				chest.enabled = false;
 				chest.tag = "Item";
-				chest.gameObject.AddComponent<BoxCollider>().size = new Vector3(2, 2, 1);
+				var box = chest.gameObject.AddComponent<BoxCollider>();
+				box.size = new Vector3(2, 2, 1);
+				box.enabled = false;
 				chest.gameObject.AddComponent<BonusObjectValue>();
 				return new BonusItemInfo { @object = chest.gameObject };
 			}).ToArray() };

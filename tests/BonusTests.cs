@@ -48,6 +48,9 @@ public class BonusTests : Game
 		Host.Tap("Spin");
 		Host.Wait(2.5f);
 		Assert.True(data.inBonusGame);
+		Host.Tap("Chest 1");
+		Assert.Contains("PicksLeft 3", screen);
+		Assert.DoesNotContain("open chest", screen);
 		Host.Wait(4);
 		Assert.Contains("camera Bonus Camera", screen);
 		Assert.DoesNotContain("camera SlotCamera", screen);
