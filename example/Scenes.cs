@@ -98,7 +98,7 @@ public static class Scenes
 
 	static void Lobby()
 	{
-		var camera = Obj("Main Camera", 0, 0, null);
+		var camera = new GameObject("Main Camera");
 		camera.transform.position = new Vector3(0, 0, -10);
 		camera.AddComponent<Camera>();
 		var lobby = camera.AddComponent<Lobby>();
@@ -135,7 +135,7 @@ public static class Scenes
 	/// <summary>The machine: SlotCamera with VegasSlots, and what its Inspector fields point at.</summary>
 	static void VegasSlots()
 	{
-		var camera = Obj("SlotCamera", 2.05f, 2.2f, null);
+		var camera = new GameObject("SlotCamera");
 		camera.transform.position = new Vector3(2.05f, 2.2f, -10);
 		camera.AddComponent<Camera>().orthographicSize = 8;
 		camera.AddComponent<AudioSource>();
@@ -180,7 +180,7 @@ public static class Scenes
 		}).ToArray();
 		slots.displayInfo = new[] { DisplayInfo.FunctionType.LineCount, DisplayInfo.FunctionType.BetAmount, DisplayInfo.FunctionType.TotalBet, DisplayInfo.FunctionType.TotalWin }
 			.Select((type, i) => new DisplayInfo { textObject = Text(type.ToString(), -1.5f + 2.5f * i, 5.2f, null), functionType = type }).ToArray();
-		var bonusCamera = Obj("Bonus Camera", 100, 0, null);
+		var bonusCamera = new GameObject("Bonus Camera");
 		bonusCamera.transform.position = new Vector3(100, 0, -10);
 		bonusCamera.AddComponent<Camera>();
 		bonusCamera.AddComponent<AudioSource>();

@@ -80,9 +80,12 @@ namespace UnityEngine
 
 		internal static IEnumerable<GameObject> Scene() { return objects.Where(g => !g.prefab).ToList(); }
 
+		/// <summary>The scene's objects that are active with all their parents.</summary>
+		internal static List<GameObject> Active() { return Scene().Where(g => g.activeInHierarchy).ToList(); }
+
 		static IEnumerable<MonoBehaviour> Behaviours()
 		{
-			return Scene().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
+			return Active().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
 		}
 
 		static void LoadScene(string name)
@@ -362,7 +365,7 @@ namespace UnityEngine
 
 		static IEnumerable<Camera> Cameras()
 		{
-			return Scene().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).Where(c => c != null && c.enabled).ToList();
+			return Active().Select(g => g.GetComponent<Camera>()).Where(c => c != null && c.enabled).ToList();
 		}
 
 		static bool Shows(Camera c, Vector3 p)
@@ -375,7 +378,7 @@ namespace UnityEngine
 		public static string Show()
 		{
 			var s = new StringBuilder("== " + scene + " ==\n");
-			var shown = Scene().Where(g => g.activeInHierarchy).ToList();
+			var shown = Active();
 			foreach (var c in Cameras())
 			{
 				s.Append("camera " + c.gameObject.name + "\n");

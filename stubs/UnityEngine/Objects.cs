@@ -113,9 +113,9 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public static GameObject Find(string name) { return Host.Scene().FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
+		public static GameObject Find(string name) { return Host.Active().FirstOrDefault(g => g.name == name); }
 
-		public static GameObject FindWithTag(string tag) { return Host.Scene().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
+		public static GameObject FindWithTag(string tag) { return Host.Active().FirstOrDefault(g => g.tag == tag); }
 	}
 
 	public class Component : Object
@@ -243,7 +243,7 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			float best = float.MaxValue;
-			foreach (var g in Host.Scene().Where(g => g.activeInHierarchy))
+			foreach (var g in Host.Active())
 			{
 				var box = g.GetComponent<BoxCollider>();
 				var p = g.transform.position;
