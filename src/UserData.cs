@@ -254,8 +254,13 @@ public class UserData : MonoBehaviour
 				if (!(timeSpan.TotalSeconds <= (float)this.freeBonusPeriod))
 				{
 					this.freeBonusActive = true;
-					// Needs an object named "SlotCamera" in the current scene.
-					GameObject.Find("SlotCamera").SendMessage("ShowCollectBonus");
+					// Outside the machine's scene there is no "SlotCamera"; VegasSlots.Start shows
+					// the button when the machine opens.
+					GameObject slotCamera = GameObject.Find("SlotCamera");
+					if (slotCamera)
+					{
+						slotCamera.SendMessage("ShowCollectBonus");
+					}
 				}
 			}
 		}

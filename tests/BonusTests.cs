@@ -108,6 +108,18 @@ public class BonusTests : Game
 	}
 
 	[Fact]
+	public void FreeBonusDueInTheLobbyShowsWhenTheMachineOpens()
+	{
+		File.WriteAllText(prefs, "LastFreeBonus:string=" + DateTime.Now.AddHours(-3.1).ToBinary() + "\n");
+		Host.Start("Lobby");
+		Host.Wait(1);
+		Assert.DoesNotContain(Host.TakeLog(), line => line.Contains("Exception"));
+		Host.Press("Vegas Slots");
+		Host.Frame();
+		Assert.Contains("CollectBonus @", screen);
+	}
+
+	[Fact]
 	public void FreeSpinsAreCountedShownAndRunByThemselvesAtNoCost()
 	{
 		var machine = Open(3);
