@@ -243,8 +243,10 @@ public class VegasSlots : MonoBehaviour {
 		}
 
 		doubleWin = false;
-		// currentBet indexes this array wherever a bet value is needed.
-		betAmounts = new float[] {1, 2, 3};
+		// currentBet indexes this array wherever a bet value is needed: bets 1 to maxBet.
+		betAmounts = new float[maxBet];
+		for (int i = 0; i < maxBet; i++)
+			betAmounts[i] = i + 1;
 		UpdateText();
 
 

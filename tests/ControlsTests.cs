@@ -44,6 +44,18 @@ public class ControlsTests : Game
 	}
 
 	[Fact]
+	public void MaxBetAboveThreeHasABetAmountForEachStep()
+	{
+		var build = Host.scenes["VegasSlots"];
+		Host.scenes["VegasSlots"] = () => { build(); GameObject.Find("SlotCamera").GetComponent<VegasSlots>().maxBet = 5; };
+		Open();
+		Host.Tap("MaxBet");
+		Host.Wait(0.5f);
+		Assert.Equal(475, data.coins);
+		Assert.Contains("LineCount 5 | BetAmount 5 | TotalBet 25", screen);
+	}
+
+	[Fact]
 	public void EscapeClosesPopupsInOrderThenQuits()
 	{
 		var machine = Open();
