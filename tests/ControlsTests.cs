@@ -47,7 +47,7 @@ public class ControlsTests : Game
 	public void MaxBetAboveThreeHasABetAmountForEachStep()
 	{
 		var build = Host.scenes["VegasSlots"];
-		Host.scenes["VegasSlots"] = () => { build(); GameObject.Find("SlotCamera").GetComponent<VegasSlots>().maxBet = 5; };
+		Host.scenes["VegasSlots"] = () => { build(); slots.maxBet = 5; };
 		Open();
 		Host.Tap("MaxBet");
 		Host.Wait(0.5f);
