@@ -54,14 +54,14 @@ public class Lobby : MonoBehaviour
 			// Group fits five buttons with 5-pixel gaps: buttonSize.x 100 gives 5*100+30 = 530
 			// wide.
 			float groupWidth = 5 * this.buttonSize.x + 30;
-			GUI.BeginGroup(new Rect(Screen.width / 2 - groupWidth / 2, (float)90, groupWidth, this.buttonSize.y + 10), string.Empty, (GUIStyle)"Box");
+			GUI.BeginGroup(new Rect(Screen.width / 2 - groupWidth / 2, 90, groupWidth, this.buttonSize.y + 10), string.Empty, "Box");
 			for (int index = 0; index < this.slotData.Length; index++)
 			{
-				Vector2 vector = new Vector2(this.buttonSize.x * index + 5 + index * 5, (float)5);
+				Vector2 buttonPosition = new Vector2(this.buttonSize.x * index + 5 + index * 5, 5);
 				// Each page shifts the row by the group width less 5; page 1 with width 530 shifts
 				// by 525.
 				float pageShift = groupWidth * this.pageNumber - this.pageNumber * 5;
-				Rect rect = new Rect(vector.x - pageShift, vector.y, this.buttonSize.x, this.buttonSize.y);
+				Rect rect = new Rect(buttonPosition.x - pageShift, buttonPosition.y, this.buttonSize.x, this.buttonSize.y);
 				if (this.slotData[index].Icon != null)
 				{
 					// A click only loads the scene when the saved level meets the unlock level and
@@ -72,10 +72,10 @@ public class Lobby : MonoBehaviour
 					}
 					if (this.slotData[index].levelToUnlock > PlayerPrefs.GetInt("Level") && this.slotData[index].Icon.name != "ComingSoon Logo")
 					{
-						GUI.Label(new Rect(vector.x - pageShift + this.lockOffset.x, vector.y + this.lockOffset.y, this.lockSize.x, this.lockSize.y), this.lockTexture);
+						GUI.Label(new Rect(buttonPosition.x - pageShift + this.lockOffset.x, buttonPosition.y + this.lockOffset.y, this.lockSize.x, this.lockSize.y), this.lockTexture);
 						if (rect.Contains(Event.current.mousePosition))
 						{
-							GUI.Label(new Rect(vector.x - pageShift, vector.y, this.buttonSize.x, this.buttonSize.y / 2), "Level " + this.slotData[index].levelToUnlock.ToString());
+							GUI.Label(new Rect(buttonPosition.x - pageShift, buttonPosition.y, this.buttonSize.x, this.buttonSize.y / 2), "Level " + this.slotData[index].levelToUnlock.ToString());
 						}
 					}
 				}
@@ -83,11 +83,11 @@ public class Lobby : MonoBehaviour
 			GUI.EndGroup();
 		}
 		// Page index is clamped to 0..4 by ignoring clicks at the limits.
-		if (GUI.Button(new Rect((float)75, (float)90, (float)40, this.buttonSize.y + 10), "<") && !(this.pageNumber <= 0))
+		if (GUI.Button(new Rect(75, 90, 40, this.buttonSize.y + 10), "<") && this.pageNumber > 0)
 		{
 			this.pageNumber -= 1;
 		}
-		if (GUI.Button(new Rect((float)(Screen.width - 115), (float)90, (float)40, this.buttonSize.y + 10), ">") && !(this.pageNumber >= 4))
+		if (GUI.Button(new Rect(Screen.width - 115, 90, 40, this.buttonSize.y + 10), ">") && this.pageNumber < 4)
 		{
 			this.pageNumber += 1;
 		}
