@@ -160,11 +160,11 @@ public class UserData : MonoBehaviour
 		// First run: seeds 500 coins, level 1 and 1000 experience to the next level.
 		if (!PlayerPrefs.HasKey("Coins"))
 		{
-			PlayerPrefs.SetFloat("Coins", (float)500);
+			PlayerPrefs.SetFloat("Coins", 500);
 			PlayerPrefs.SetInt("Level", 1);
-			PlayerPrefs.SetFloat("Experience", (float)0);
-			PlayerPrefs.SetFloat("LastLevelExperience", (float)0);
-			PlayerPrefs.SetFloat("ExperienceToLevel", (float)1000);
+			PlayerPrefs.SetFloat("Experience", 0);
+			PlayerPrefs.SetFloat("LastLevelExperience", 0);
+			PlayerPrefs.SetFloat("ExperienceToLevel", 1000);
 			PlayerPrefs.SetInt("ReviewCounter", 1);
 			PlayerPrefs.SetInt("BonusGame", 4);
 			PlayerPrefs.SetInt("InterstitialCounter", 0);
@@ -187,12 +187,9 @@ public class UserData : MonoBehaviour
 		this.experienceToLevel = PlayerPrefs.GetFloat("ExperienceToLevel");
 		// Start the display at the real balance so there is no count-up on launch.
 		this.fluxCoins = this.coins;
-		float value = this.experience - this.lastLevelExperience;
-		float value2 = this.experienceToLevel - this.lastLevelExperience;
 		// Bar width is 148.5 times progress inside the current level: 250 of 500 gives 74.25.
-		float num = (float)148.5 * (value / value2);
 		Vector3 localScale = this.expBar.transform.localScale;
-		localScale.x = num;
+		localScale.x = 148.5f * ((this.experience - this.lastLevelExperience) / (this.experienceToLevel - this.lastLevelExperience));
 		this.expBar.transform.localScale = localScale;
 		this.userIconsSet = false;
 		this.UpdateUserInfo();
@@ -206,10 +203,10 @@ public class UserData : MonoBehaviour
 	public virtual void Update()
 	{
 		// Counts up only; the step grows each frame by fluxInc, so large wins speed up.
-		if (!(this.fluxCoins >= this.coins))
+		if (this.fluxCoins < this.coins)
 		{
-			this.fluxCoins = Mathf.MoveTowards(this.fluxCoins, this.coins, (float)this.incrementMuliplier * Time.deltaTime);
-			this.incrementMuliplier = (int)((float)this.incrementMuliplier + this.fluxInc);
+			this.fluxCoins = Mathf.MoveTowards(this.fluxCoins, this.coins, this.incrementMuliplier * Time.deltaTime);
+			this.incrementMuliplier = (int)(this.incrementMuliplier + this.fluxInc);
 			this.coinText.text = this.fluxCoins.ToString("f0");
 			// Loops the count sound while climbing; audioInfo needs two entries, index 0 for
 			// looping and index 1 for the finish.
@@ -226,7 +223,7 @@ public class UserData : MonoBehaviour
 			}
 		}
 		// A drop in coins snaps the display without animation.
-		if (!(this.fluxCoins <= this.coins))
+		if (this.fluxCoins > this.coins)
 		{
 			this.fluxCoins = this.coins;
 		}
@@ -243,15 +240,15 @@ public class UserData : MonoBehaviour
 		}
 		if (!this.freeBonusActive)
 		{
-			this.intervalTimer = this.intervalTimer + Time.deltaTime;
+			this.intervalTimer += Time.deltaTime;
 			// Checks the clock every 5 s rather than every frame; intervalTimer starts at 4.6 so
 			// the first check is soon after launch.
-			if (!(this.intervalTimer <= (float)5))
+			if (this.intervalTimer > 5)
 			{
-				this.intervalTimer = (float)0;
+				this.intervalTimer = 0;
 				TimeSpan timeSpan = DateTime.Now.Subtract(this.lastFreeBonusDate);
 				Debug.Log(timeSpan.TotalSeconds);
-				if (!(timeSpan.TotalSeconds <= (float)this.freeBonusPeriod))
+				if (timeSpan.TotalSeconds > this.freeBonusPeriod)
 				{
 					this.freeBonusActive = true;
 					// Outside the machine's scene there is no "SlotCamera"; VegasSlots.Start shows
@@ -266,8 +263,8 @@ public class UserData : MonoBehaviour
 		}
 		if (this.doubleWinPayout)
 		{
-			this.doubleWinPayoutTimer = this.doubleWinPayoutTimer - Time.deltaTime;
-			if (!(this.doubleWinPayoutTimer > (float)0))
+			this.doubleWinPayoutTimer -= Time.deltaTime;
+			if (this.doubleWinPayoutTimer <= 0)
 			{
 				this.ResetDoubleWinPayout();
 			}
@@ -281,10 +278,10 @@ public class UserData : MonoBehaviour
 		PlayerPrefs.SetFloat("Coins", this.coins);
 		// Adding 1000 gives a step growth of 1000/500+4 = 6 per frame; the starting rate is
 		// speed*10 coins per second.
-		this.fluxInc = amount / (float)500 + (float)4;
+		this.fluxInc = amount / 500 + 4;
 		this.incrementMuliplier = speed * 10;
 		// Non-animated gains jump straight to the new total and play the finish sound.
-		if (!increment && !(amount < (float)0))
+		if (!increment && amount >= 0)
 		{
 			this.fluxCoins = this.coins;
 			this.audio.loop = false;
@@ -301,7 +298,7 @@ public class UserData : MonoBehaviour
 		PlayerPrefs.SetFloat("Experience", this.experience);
 		// At most one level per call; each level needs double the previous threshold (1000, 2000,
 		// 4000).
-		if (!(this.experience < this.experienceToLevel))
+		if (this.experience >= this.experienceToLevel)
 		{
 			this.level += 1;
 			this.lastLevelExperience = this.experienceToLevel;
@@ -311,11 +308,8 @@ public class UserData : MonoBehaviour
 			PlayerPrefs.SetFloat("ExperienceToLevel", this.experienceToLevel);
 		}
 		this.UpdateUserInfo();
-		float value = this.experience - this.lastLevelExperience;
-		float value2 = this.experienceToLevel - this.lastLevelExperience;
-		float num = (float)148.5 * (value / value2);
 		Vector3 localScale = this.expBar.transform.localScale;
-		localScale.x = num;
+		localScale.x = 148.5f * ((this.experience - this.lastLevelExperience) / (this.experienceToLevel - this.lastLevelExperience));
 		this.expBar.transform.localScale = localScale;
 	}
 
