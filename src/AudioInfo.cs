@@ -10,12 +10,8 @@ public class AudioInfo
 	/// <summary>
 	/// Limits only the Inspector slider; values assigned from code are not clamped.
 	/// </summary>
-	[global::UnityEngine.RangeAttribute(0f, 1f)]
+	[Range(0f, 1f)]
 	public float audioVolume;
 
 	public AudioClip audioClip;
-
-	public AudioInfo()
-	{
-	}
 }

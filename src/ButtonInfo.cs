@@ -36,8 +36,4 @@ public class ButtonInfo
 	public Sprite buttonDown;
 
 	public FunctionType functionType;
-
-	public ButtonInfo()
-	{
-	}
 }

@@ -10,8 +10,4 @@ public class Prob
 	/// attribute.
 	/// </summary>
 	private Proba dl;
-
-	public Prob()
-	{
-	}
 }
