@@ -1436,15 +1436,12 @@ public class VegasSlots : MonoBehaviour {
 		((LineRenderer)linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer))).SetPosition(0,linesInfo.lineInfo[ID].lineBoxPosition+new Vector3(0.5f, 0, -0.5f));
 		((LineRenderer)linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer))).SetPosition(1,linePositions[linesInfo.lineInfo[ID].lineNumbers[0]]);
 		((LineRenderer)linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer))).SetWidth(linesInfo.lineWidth,linesInfo.lineWidth);
-		Transform previousParent = null;
-		
-		previousParent = linesInfo.lineInfo[ID].lineParent.transform;
+		Transform previousParent = linesInfo.lineInfo[ID].lineParent.transform;
 		for(int i = 0; i < numOfReels; i ++)
 		{
-			Transform obj = null;
 			// The line object needs one child with a LineRenderer per reel, the shape
 			// GenerateNewLine builds.
-			obj = linesInfo.lineInfo[ID].lineParent.transform.GetChild(i);
+			Transform obj = linesInfo.lineInfo[ID].lineParent.transform.GetChild(i);
 			obj.renderer.material = previousParent.gameObject.renderer.sharedMaterial;
 			((LineRenderer)obj.GetComponent(typeof(LineRenderer))).SetPosition(0,linePositions[linesInfo.lineInfo[ID].lineNumbers[i]]);
 			((LineRenderer)obj.GetComponent(typeof(LineRenderer))).SetWidth(linesInfo.lineWidth,linesInfo.lineWidth);
@@ -1466,13 +1463,10 @@ public class VegasSlots : MonoBehaviour {
 	public virtual void ReverseLineVisuals (int ID) {
 		((LineRenderer)linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer))).SetPosition(0,linesInfo.lineInfo[ID].lineBoxPosition-new Vector3(0.5f, 0, 0.5f));
 		((LineRenderer)linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer))).SetWidth(linesInfo.lineWidth,linesInfo.lineWidth);
-		Transform previousParent = null;
-		
-		previousParent = linesInfo.lineInfo[ID].lineParent.transform;
+		Transform previousParent = linesInfo.lineInfo[ID].lineParent.transform;
 		for(int i = numOfReels-1; i > -1; i --)
 		{
-			Transform obj = null;
-			obj = linesInfo.lineInfo[ID].lineParent.transform.GetChild(i);
+			Transform obj = linesInfo.lineInfo[ID].lineParent.transform.GetChild(i);
 			obj.renderer.sharedMaterial = previousParent.renderer.sharedMaterial;
 			((LineRenderer)obj.GetComponent(typeof(LineRenderer))).SetPosition(0,linePositions[linesInfo.lineInfo[ID].lineNumbers[i]]);
 			((LineRenderer)obj.GetComponent(typeof(LineRenderer))).SetWidth(linesInfo.lineWidth,linesInfo.lineWidth);
@@ -1778,7 +1772,7 @@ public class VegasSlots : MonoBehaviour {
 			if (GUI.Button(new Rect(170,410,100,50), "Get Coins!")) {
 				isOutOfMoney = false;
 				// The 500 coins are granted before the video is shown.
-				userData.AddCoins((float)500,false,userData.currentBet);
+				userData.AddCoins(500,false,userData.currentBet);
 		
 				VideoAds();
 			}
